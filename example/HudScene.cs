@@ -10,16 +10,18 @@ using UnityStandardAssets.ImageEffects;
 /// </summary>
 public class HudScene
 {
+	/// <summary>The frame time the example and the tests run at: sixteen frames a second.</summary>
+	public const float Frame = 0.0625f;
 	public GameController Controller;
 	public Ace_InGameUiController Hud;
 	public AceSoundManager Sounds;
 	public BlurOptimized Blur;
 	public HealthController PlayerHealth;
 
-	public HudScene(Missions mission)
+	public HudScene(Missions mission, string level = "Level1")
 	{
 		SceneManager.scenesInBuild = new[] { "MainMenu", "Level1", "Level2" };
-		SceneManager.LoadScene("Level1");
+		SceneManager.LoadScene(level);
 		Blur = new GameObject("Main Camera", typeof(Camera)).AddComponent<BlurOptimized>();
 		Blur.enabled = false;
 		Controller = new GameObject("GameController").AddComponent<GameController>();
@@ -52,6 +54,11 @@ public class HudScene
 		Hud.HudMenu.SetActive(true);
 		AceEvents.playloopsounds("BG_MUSIC", null);
 		AceEvents.playloopsounds("GunLoop", null);
+	}
+
+	public static void Run(float seconds)
+	{
+		EngineLoop.RunFrames((int)(seconds / Frame), Frame);
 	}
 
 	/// <summary>A tap on an on-screen button of that name, as the event system would send it.</summary>
