@@ -61,6 +61,25 @@ public static class Program
 		Level(Missions.Destroy_2_Boss, "Level2", "the level again");
 		HudScene.Press("home");
 		Show("home pressed");
+
+		EngineLoop.Reset();
+		var menus = new MenuScene();
+		Console.WriteLine($"== menu scene, level select open\n  {menus}");
+		HudScene.Press("BackButton");
+		Console.WriteLine($"== on-screen back button pressed\n  {menus}");
+		Input.Press(KeyCode.Escape);
+		EngineLoop.RunFrame(HudScene.Frame);
+		Console.WriteLine($"== Escape on the main menu\n  {menus}");
+		Input.Press(KeyCode.Escape);
+		EngineLoop.RunFrame(HudScene.Frame);
+		Console.WriteLine($"== Escape on the quit menu\n  {menus}");
+
+		EngineLoop.Reset();
+		var intro = new IntroScene(0.5f);
+		foreach (float seconds in new[] { HudScene.Frame, 0.4375f, 0.5f, 0.5f, 0.5f, 0.5f, 0.5f }) {
+			HudScene.Run(seconds);
+			Console.WriteLine($"== intro at {Time.time} s\n  {intro}");
+		}
 	}
 
 	static void Level(Missions mission, string level, string step)

@@ -30,7 +30,7 @@ public class BackButtonHandler : MonoBehaviour
 
     private void OnEnable()
     {
-        AceButton.buttonDown -= OnButtonClick;
+        AceButton.buttonDown += OnButtonClick;
     }
 
     void OnDisable()
