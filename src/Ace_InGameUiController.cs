@@ -568,6 +568,7 @@ public class Ace_InGameUiController : MonoBehaviour
     bool TouchToComplete;
     void AfterPreMissionCompleted()
     {
+        TouchToComplete = false;
         PreMissionComplete.SetActive(false);
         GameEndMenu.SetActive(false);
         blurScript.enabled = true;
