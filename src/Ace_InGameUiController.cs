@@ -465,7 +465,7 @@ public class Ace_InGameUiController : MonoBehaviour
 
 
 		// Eases the crosshair toward the scale set by ChangeCrossHairColor at 10% per frame.
-		TargetImage.rectTransform.localScale = Vector3.Lerp(TargetImage.rectTransform.localScale, Vector3.one*  Maintarget, 0.1f);
+		TargetImage.rectTransform.localScale = Vector3.Lerp(TargetImage.rectTransform.localScale, Vector3.one*  targetImageScale, 0.1f);
         // Exact 0 and 1 tests work because Image.fillAmount is clamped to 0..1; an empty bar
         // refills by BulletReloadSpeed per frame until full.
         if(bulletfirefillimage.fillAmount==0)
@@ -506,7 +506,7 @@ public class Ace_InGameUiController : MonoBehaviour
 		OutOfMissionAreaDisplay.SetActive( false);
 	}
 
-	private float targetImageScaleMin = 0.6f, targetimageScaleMax = 0.8f;
+	private float targetImageScaleMin = 0.6f, targetImageScaleMax = 0.8f;
 
 	private void ChangeCrossHairColor(object Obj, EventArgs args)
 	{
@@ -514,14 +514,14 @@ public class Ace_InGameUiController : MonoBehaviour
 		if (isEnemyOnSight) {
 			// Subtracting alpha 0.5 gives a half-transparent tint.
 			TargetImage.color = Color.red-new Color (0,0,0,0.5f);
-			Maintarget = targetimageScaleMax;	
+			targetImageScale = targetImageScaleMax;	
 		} else {
 			TargetImage.color = Color.black-new Color (0,0,0,0.5f);
-			Maintarget = targetImageScaleMin;
+			targetImageScale = targetImageScaleMin;
 		}
 	}
 
-	private float Maintarget;
+	private float targetImageScale;
 
 	public void GameEnd(object obj, System.EventArgs args)
 	{
